@@ -153,7 +153,7 @@ namespace IpPbx.RemoteAdminConnector
                 Properties.Settings.Default.Upgrade();
 
                 // If there are any addresses from the previous assembly, move them to a new tenant.
-                StringCollection oldAdresses = (StringCollection)Properties.Settings.Default.GetPreviousVersion("Adresses");
+                StringCollection oldAdresses = Properties.Settings.Default.Adresses;
                 // Null when there is no previous version or it stored no addresses.
                 if (oldAdresses != null)
                 {

@@ -129,11 +129,11 @@ namespace IpPbx.RemoteAdminConnector.Domain
             
             return await GetContent<List<string>>("instance/trunknames", Resources.ErrorTrunkNames);
         }
-        public async Task<List<BuildInRoles>> GetOwnRoles(string accessToken,int userId)
+        public async Task<List<BuildInRoles>> GetOwnRoles(string accessToken)
         {
             httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("bearer", accessToken);
 
-            return await GetContent<List<BuildInRoles>>($"user/{userId}/roles", Resources.ErrorQueryOwnRoles);
+            return await GetContent<List<BuildInRoles>>("user/me/roles", Resources.ErrorQueryOwnRoles);
         }
 
         /// <summary>

@@ -7,6 +7,16 @@ using SWConfigDataSharedLib.Tracing;
 namespace IpPbx.RemoteAdminConnector.Domain
 {
     /// <summary>
+    /// Fetches what the user chooses from, then lets the user choose the files to download.
+    /// </summary>
+    public interface IDownloadSelector<T> where T : ICdsFileMetadata
+    {
+        Task FetchMetadata();
+
+        bool SelectFilesForDownload(out List<T> selectedFiles);
+    }
+
+    /// <summary>
     /// Needs no server metadata: the user picks a year and month, and one file is built from them.
     /// </summary>
     public class CdrFileDownloadSelector : IDownloadSelector<CdrFileMetadata>

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using VelbeNo.RemoteAdminConnector.Domain;
-using VelbeNo.RemoteAdminConnector.Properties;
-using VelbeNo.Web.Model;
+using IpPbx.RemoteAdminConnector.Domain;
+using IpPbx.RemoteAdminConnector.Properties;
+using IpPbx.Web.Model;
 
-namespace VelbeNo.RemoteAdminConnector.Forms
+namespace IpPbx.RemoteAdminConnector.Forms
 {
     /// <summary>
     /// Shows trace files grouped by node in a check-box tree, all checked at the start. After OK,

@@ -5,12 +5,12 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 
-using VelbeNo.RemoteAdminConnector.Domain;
-using VelbeNo.RemoteAdminConnector.Properties;
+using IpPbx.RemoteAdminConnector.Domain;
+using IpPbx.RemoteAdminConnector.Properties;
 
 using SWConfigDataSharedLib.Tracing;
 
-namespace VelbeNo.RemoteAdminConnector.Forms
+namespace IpPbx.RemoteAdminConnector.Forms
 {
     /// <summary>
     /// Dialog that collects a tenant name, a remote connector address and credentials, and on OK

@@ -1,0 +1,8 @@
+namespace IpPbx.RemoteAdminConnector.Domain
+{
+    public enum AuthenticationType
+    {
+        Token,
+        Username
+    }
+}

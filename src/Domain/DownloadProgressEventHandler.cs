@@ -1,0 +1,4 @@
+namespace IpPbx.RemoteAdminConnector.Domain
+{
+    public delegate void DownloadProgressEventHandler(object sender, DownloadProgressEventArgs args);
+}

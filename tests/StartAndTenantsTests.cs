@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Specialized;
+using System.Linq;
+using System.Windows.Forms;
+using IpPbx.RemoteAdminConnector.Forms;
+using IpPbx.RemoteAdminConnector.Properties;
+using Xunit;
+
+namespace IpPbx.RemoteAdminConnector.Tests
+{
+    [Collection("ui")]
+    public class StartAndTenantsTests
+    {
+        [Fact]
+        public void UpgradeMovesOldAddressesToNamelessTenantsOnce()
+        {
+            var settings = Settings.Default;
+            settings.NeedsUpgrade = true;
+            settings.Adresses = new StringCollection { "pbx01", "pbx02:8443" };
+            settings.Tenants = null;
+            settings.Save();
+
+            Priv.Call(typeof(Program), "UpgradeSettingsIfNeeded");
+
+            Assert.Equal(new[] { "|pbx01", "|pbx02:8443" }, settings.Tenants.Cast<string>());
+            Assert.False(settings.NeedsUpgrade);
+
+            // Cleared and saved: the next start leaves the tenants alone.
+            settings.Tenants.Add("x|y");
+            Priv.Call(typeof(Program), "UpgradeSettingsIfNeeded");
+            Assert.Equal(3, settings.Tenants.Count);
+        }
+
+        private static SelectionForm LoadSelectionForm(params string[] tenants)
+        {
+            Settings.Default.Tenants = new StringCollection();
+            Settings.Default.Tenants.AddRange(tenants);
+            var form = new SelectionForm();
+            Priv.Call(form, "SelectionForm_Load", form, EventArgs.Empty);
+            return form;
+        }
+
+        private static string[] Rows(SelectionForm form) =>
+            Priv.Get<DataGridView>(form, "dataGridView").Rows.Cast<DataGridViewRow>()
+                .Select(r => r.Cells[0].Value + "|" + r.Cells[1].Value).ToArray();
+
+        [Fact]
+        public void SavedTenantsListedAddedRenamedAndDeleted()
+        {
+            // Not disposed: the form's Dispose also disposes the shared default font.
+            var form = LoadSelectionForm("Alpha|alpha.example:8443", "no pipe", "|beta.example", "a|b|c");
+            Assert.Equal(new[] { "Alpha|alpha.example:8443", "|beta.example" }, Rows(form));
+
+            // An address already saved, in any case, keeps one entry under the new name.
+            Priv.Call(form, "AddTenantEntry", "BETA.example", "Beta");
+            Priv.Call(form, "AddTenantEntry", "gamma.example", "Gamma");
+            Assert.Equal(new[] { "Alpha|alpha.example:8443", "no pipe", "Beta|BETA.example", "a|b|c", "Gamma|gamma.example" },
+                Settings.Default.Tenants.Cast<string>());
+
+            var grid = Priv.Get<DataGridView>(form, "dataGridView");
+            Priv.Call(form, "dataGridView_CellClick", grid, new DataGridViewCellEventArgs(grid.Columns["deleteColumn"].Index, 0));
+            Assert.Equal("|beta.example", Rows(form)[0]);
+            Assert.DoesNotContain("Alpha|alpha.example:8443", Settings.Default.Tenants.Cast<string>());
+        }
+
+        [Fact]
+        public void SearchHidesRowsMatchingNeitherNameNorAddress()
+        {
+            var form = LoadSelectionForm("Alpha|pbx.one", "Beta|pbx.two", "Gamma|TWO.example");
+            Priv.Get<TextBox>(form, "txtBoxSearch").Text = "two";
+            Priv.Set(form, "hasSearchCriteria", true);
+            Priv.Call(form, "FilterSearchResult");
+
+            var grid = Priv.Get<DataGridView>(form, "dataGridView");
+            Assert.Equal(new[] { false, true, true }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Visible));
+        }
+    }
+}
