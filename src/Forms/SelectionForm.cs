@@ -163,8 +163,9 @@ namespace IpPbx.RemoteAdminConnector.Forms
             buttonConnect.Enabled = true;
             if (dataGridView.SelectedRows.Count != 0)
             {
-                TenantName = dataGridView.SelectedRows[0].Cells[TenantNamePart].Value.ToString();
-                RemoteConnectorAddress = dataGridView.SelectedRows[0].Cells[TenantAddressPart].Value.ToString();
+                // Mono selects a new first row before its values are set, so they may still be null.
+                TenantName = dataGridView.SelectedRows[0].Cells[TenantNamePart].Value?.ToString();
+                RemoteConnectorAddress = dataGridView.SelectedRows[0].Cells[TenantAddressPart].Value?.ToString();
                 AuthenticationToken = null; // Reset
             }
         }
