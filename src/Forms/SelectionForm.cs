@@ -116,6 +116,10 @@ namespace IpPbx.RemoteAdminConnector.Forms
                 }
             }
 
+            // Mono selects the first row before its values are set; the selection is read again
+            // now that they are.
+            dataGridView_SelectionChanged(dataGridView, EventArgs.Empty);
+
             // Connect starts disabled for an empty list; SelectionChanged turns it on again when a
             // row gets selected.
             buttonConnect.Enabled = dataGridView.Rows.Count != 0;
