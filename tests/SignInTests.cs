@@ -74,6 +74,7 @@ namespace IpPbx.RemoteAdminConnector.Tests
         public void SignInDialogAsksForThePinOfATwoFactorUser()
         {
             // The dialog's awaits come back through the message loop, as in the program.
+            var testContext = System.Threading.SynchronizationContext.Current;
             System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             using (var form = new ConnectToTenantForm(Server, "Tenant"))
             {
@@ -95,6 +96,7 @@ namespace IpPbx.RemoteAdminConnector.Tests
                 Assert.Equal(DialogResult.OK, form.DialogResult);
                 Assert.Equal("CN=secure", Task.Run(() => Certificate(form.AuthenticationToken)).Result[0].Subject);
             }
+            System.Threading.SynchronizationContext.SetSynchronizationContext(testContext);
         }
 
         [Fact]

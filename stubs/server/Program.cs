@@ -99,6 +99,16 @@ api.MapGet("connector/clientcertificate", (HttpContext context, string pfxPasswo
         : Results.Bytes(ServerCertificate.CreateClientPfx(user.Name, pfxPassword ?? ""), "application/x-pkcs12");
 });
 
+api.MapGet("user/me/roles", (HttpContext context) =>
+{
+    var user = Bearer(context);
+    if (user == null)
+        return Unauthorized("A valid access token is needed.");
+    return user.Roles == null
+        ? Results.Text($"{user.Name} has no roles entry.", statusCode: 404)
+        : Results.Ok(user.Roles);
+});
+
 app.Run();
 
 class Data
