@@ -25,27 +25,26 @@ namespace IpPbx.RemoteAdminConnector.Tests
         [InlineData(Status.Connected, Status.Idle)]
         public void IdleRightAfterConnectingShowsAsFailed(Status before, Status shown)
         {
-            using (var form = new MainForm(null))
+            // Kept, not disposed: its selection form would dispose the shared default font.
+            var form = Priv.Keep(new MainForm(null));
+            _ = form.Handle;
+            Priv.Call(form, "OnTunnelStatusChanged", null, Event(before, Server));
+            var idle = Event(Status.Idle);
+            Priv.Call(form, "OnTunnelStatusChanged", null, idle);
+
+            Assert.Equal(shown, idle.Status);
+            // An event without a destination takes the previous one's.
+            Assert.Same(Server, idle.Destination);
+
+            var label = Priv.Get<Label>(form, "labelTunnelState");
+            var expected = shown == Status.Failed ? Resources.TunnelStatusFailed : Resources.TunnelStatusIdle;
+            for (var i = 0; i < 200 && label.Text != expected; i++)
             {
-                _ = form.Handle;
-                Priv.Call(form, "OnTunnelStatusChanged", null, Event(before, Server));
-                var idle = Event(Status.Idle);
-                Priv.Call(form, "OnTunnelStatusChanged", null, idle);
-
-                Assert.Equal(shown, idle.Status);
-                // An event without a destination takes the previous one's.
-                Assert.Same(Server, idle.Destination);
-
-                var label = Priv.Get<Label>(form, "labelTunnelState");
-                var expected = shown == Status.Failed ? Resources.TunnelStatusFailed : Resources.TunnelStatusIdle;
-                for (var i = 0; i < 200 && label.Text != expected; i++)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(5);
-                }
-                Priv.Get<Timer>(form, "timerReconnect").Stop();
-                Assert.Equal(expected, label.Text);
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(5);
             }
+            Priv.Get<Timer>(form, "timerReconnect").Stop();
+            Assert.Equal(expected, label.Text);
         }
 
         [Theory]
@@ -56,25 +55,21 @@ namespace IpPbx.RemoteAdminConnector.Tests
         [InlineData(new BuildInRoles[0], false, false)]
         public void RolesDecideWhichDownloadLinksAreEnabled(BuildInRoles[] roles, bool trunkRecordings, bool cdr)
         {
-            using (var form = new MainForm(null))
-            {
-                Priv.Set(form, "ownRoles", roles == null ? null : new List<BuildInRoles>(roles));
-                Priv.Call(form, "DisableLinks");
-                Priv.Call(form, "EnableLinks");
+            var form = Priv.Keep(new MainForm(null));
+            Priv.Set(form, "ownRoles", roles == null ? null : new List<BuildInRoles>(roles));
+            Priv.Call(form, "DisableLinks");
+            Priv.Call(form, "EnableLinks");
 
-                Assert.True(Priv.Get<LinkLabel>(form, "linkDownloadTraces").Enabled);
-                Assert.Equal(trunkRecordings, Priv.Get<LinkLabel>(form, "linkDownloadTrunkRecordings").Enabled);
-                Assert.Equal(cdr, Priv.Get<LinkLabel>(form, "linkDownloadCDR").Enabled);
-            }
+            Assert.True(Priv.Get<LinkLabel>(form, "linkDownloadTraces").Enabled);
+            Assert.Equal(trunkRecordings, Priv.Get<LinkLabel>(form, "linkDownloadTrunkRecordings").Enabled);
+            Assert.Equal(cdr, Priv.Get<LinkLabel>(form, "linkDownloadCDR").Enabled);
         }
 
         private static List<BuildInRoles> OwnRoles(string accessToken)
         {
-            using (var form = new MainForm(null))
-            {
-                Priv.Set(form, "accessToken", accessToken);
-                return Task.Run(() => (Task<List<BuildInRoles>>)Priv.Call(form, "GetOwnRoles")).Result;
-            }
+            var form = Priv.Keep(new MainForm(null));
+            Priv.Set(form, "accessToken", accessToken);
+            return Task.Run(() => (Task<List<BuildInRoles>>)Priv.Call(form, "GetOwnRoles")).Result;
         }
 
         [Fact]

@@ -63,8 +63,8 @@ namespace IpPbx.RemoteAdminConnector.Tests
                 var grid = Priv.Get<DataGridView>(form, "dataGridTrunkRecordings");
                 bool[] Checks() => grid.Rows.Cast<DataGridViewRow>().Select(r => (bool)r.Cells[0].Value).ToArray();
 
-                var header = (DatagridViewCheckBoxHeaderCell)grid.Columns[0].HeaderCell;
-                Priv.Call(header, "OnMouseClick", new DataGridViewCellMouseEventArgs(0, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+                Assert.IsType<DatagridViewCheckBoxHeaderCell>(grid.Columns[0].HeaderCell);
+                Priv.Call(grid, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(0, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
                 Assert.Equal(new[] { true, true, true }, Checks());
 
                 grid.Rows[1].Cells[0].Value = false;

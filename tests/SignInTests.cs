@@ -60,16 +60,6 @@ namespace IpPbx.RemoteAdminConnector.Tests
             }
         }
 
-        private static void PumpUntil(Func<bool> done)
-        {
-            var until = DateTime.Now.AddSeconds(20);
-            while (!done() && DateTime.Now < until)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-        }
-
         [Fact]
         public void SignInDialogAsksForThePinOfATwoFactorUser()
         {
@@ -86,13 +76,13 @@ namespace IpPbx.RemoteAdminConnector.Tests
                 Priv.Call(form, "buttonOk_Click", ok, EventArgs.Empty);
                 var pin = Priv.Get<PinControl>(form, "pinControl");
                 var panel = Priv.Get<Panel>(form, "ctrlAuthentication");
-                PumpUntil(() => panel.Controls.Contains(pin));
+                Priv.PumpUntil(() => panel.Controls.Contains(pin));
                 Assert.True(panel.Controls.Contains(pin));
-                PumpUntil(() => ok.Enabled);
+                Priv.PumpUntil(() => ok.Enabled);
 
                 Priv.Get<TextBox>(pin, "pinTextBox").Text = "4711";
                 Priv.Call(form, "buttonOk_Click", ok, EventArgs.Empty);
-                PumpUntil(() => form.DialogResult == DialogResult.OK);
+                Priv.PumpUntil(() => form.DialogResult == DialogResult.OK);
                 Assert.Equal(DialogResult.OK, form.DialogResult);
                 Assert.Equal("CN=secure", Task.Run(() => Certificate(form.AuthenticationToken)).Result[0].Subject);
             }

@@ -35,7 +35,7 @@ namespace IpPbx.RemoteAdminConnector.Tests
         {
             Settings.Default.Tenants = new StringCollection();
             Settings.Default.Tenants.AddRange(tenants);
-            var form = new SelectionForm();
+            var form = Priv.Keep(new SelectionForm());
             Priv.Call(form, "SelectionForm_Load", form, EventArgs.Empty);
             return form;
         }
@@ -47,7 +47,6 @@ namespace IpPbx.RemoteAdminConnector.Tests
         [Fact]
         public void SavedTenantsListedAddedRenamedAndDeleted()
         {
-            // Not disposed: the form's Dispose also disposes the shared default font.
             var form = LoadSelectionForm("Alpha|alpha.example:8443", "no pipe", "|beta.example", "a|b|c");
             Assert.Equal(new[] { "Alpha|alpha.example:8443", "|beta.example" }, Rows(form));
 

@@ -38,10 +38,20 @@ namespace IpPbx.RemoteAdminConnector.CustomControls
             CheckBoxRenderer.DrawCheckBox(graphics, location, isChecked ? CheckBoxState.CheckedNormal : CheckBoxState.UncheckedNormal);
         }
 
-        protected override void OnMouseClick(DataGridViewCellMouseEventArgs e)
+        // The grid's header click event, since Mono does not hand header clicks to the cell.
+        protected override void OnDataGridViewChanged()
         {
-            Checked = !Checked;
-            base.OnMouseClick(e);
+            base.OnDataGridViewChanged();
+            if (DataGridView != null)
+            {
+                DataGridView.ColumnHeaderMouseClick += (sender, e) =>
+                {
+                    if (e.ColumnIndex == ColumnIndex)
+                    {
+                        Checked = !Checked;
+                    }
+                };
+            }
         }
     }
 }

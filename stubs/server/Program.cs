@@ -109,6 +109,74 @@ api.MapGet("user/me/roles", (HttpContext context) =>
         : Results.Ok(user.Roles);
 });
 
+IResult WithUser(HttpContext context, Func<User, IResult> answer)
+{
+    var user = Bearer(context);
+    return user == null ? Unauthorized("A valid access token is needed.") : answer(user);
+}
+
+api.MapGet("instance/tracefolder", (HttpContext context, string searchPattern) => WithUser(context, _ =>
+    Results.Ok(new DirectoryInfo(traceFolder).GetFiles(searchPattern ?? "*").OrderBy(f => f.Name).Select(f => new TraceFileInfo
+    {
+        Name = f.Name,
+        Length = f.Length,
+        CreationTimeUtc = new DateTimeOffset(f.CreationTimeUtc),
+        LastWriteTimeUtc = new DateTimeOffset(f.LastWriteTimeUtc)
+    }))));
+
+api.MapGet("instance/tracefile/{name}", (HttpContext context, string name) => WithUser(context, _ =>
+{
+    var file = new DirectoryInfo(traceFolder).GetFiles().FirstOrDefault(f => f.Name == name);
+    return file == null ? Results.Text($"{name} is not in the trace folder.", statusCode: 404) : Results.File(file.FullName, "application/octet-stream");
+}));
+
+api.MapGet("instance/trunknames", (HttpContext context) => WithUser(context, _ => Results.Ok(data.Trunks)));
+
+api.MapPost("instance/trunkrecordings", (HttpContext context, TrunkRecordingQueryParameters query) => WithUser(context, _ =>
+{
+    var entries = recordings
+        .Where(r => !query.ReadyForDownload || r.ReadyForDownload)
+        .Select(r => r.Entry)
+        .Where(e => query.TrunkName == null || e.TrunkName == query.TrunkName)
+        .Where(e => query.Before == null || e.StartTimeUtc < query.Before.Value.ToUniversalTime())
+        .Where(e => query.After == null || e.StartTimeUtc > query.After.Value.ToUniversalTime())
+        .Where(e => query.AddressFilter == null || new[]
+        {
+            e.RemoteAddress, e.RemoteAddressCanonical, e.OriginationAddress, e.OriginationAddressCanonical,
+            e.InternalAddress, e.InternalAddressCanonical
+        }.Any(a => a != null && a.Contains(query.AddressFilter, StringComparison.OrdinalIgnoreCase)))
+        .ToList();
+    Func<TrunkRecordingViewEntry, object> key = query.SortColumn switch
+    {
+        TrunkRecordingSorting.TrunkName => e => e.TrunkName,
+        TrunkRecordingSorting.FileName => e => e.Name,
+        _ => e => e.StartTimeUtc
+    };
+    var sorted = query.Descending ? entries.OrderByDescending(key) : entries.OrderBy(key);
+    var pageSize = Math.Max(1, query.PageSize);
+    return Results.Ok(new TrunkRecordingsViewResponse
+    {
+        TotalCount = entries.Count,
+        Recordings = sorted.Skip((Math.Max(1, query.Page) - 1) * pageSize).Take(pageSize).ToList()
+    });
+}));
+
+api.MapGet("files/{fileId}", (HttpContext context, Guid fileId) => WithUser(context, _ =>
+{
+    var recording = recordings.FirstOrDefault(r => r.Entry.FileId == fileId);
+    return recording == null ? Results.Text($"No file {fileId}.", statusCode: 404) : Results.Bytes(recording.Content(), "audio/wav");
+}));
+
+api.MapGet("instance/calldetailrecords/{year}/{month}", (HttpContext context, int year, int month) => WithUser(context, _ =>
+{
+    var csv = new StringBuilder("StartTimeUtc,TrunkName,CallDirection,RemoteAddress,InternalAddress,DurationInSeconds\n");
+    foreach (var e in recordings.Select(r => r.Entry).Where(e => e.StartTimeUtc.Year == year && e.StartTimeUtc.Month == month).OrderBy(e => e.StartTimeUtc))
+    {
+        csv.Append($"{e.StartTimeUtc:yyyy-MM-ddTHH:mm:ssZ},{e.TrunkName},{e.CallDirection},{e.RemoteAddressCanonical},{e.InternalAddressCanonical},{e.DurationInSeconds}\n");
+    }
+    return Results.Text(csv.ToString(), "text/csv");
+}));
+
 app.Run();
 
 class Data
