@@ -25,7 +25,7 @@ namespace IpPbx.RemoteAdminConnector.Tests
                 var pfx = await api.GetConnectorCertificate("pfx-pass", accessToken);
                 var collection = new X509Certificate2Collection();
                 collection.Import(pfx, "pfx-pass", X509KeyStorageFlags.DefaultKeySet);
-                Assert.ThrowsAny<CryptographicException>(() => new X509Certificate2Collection().Import(pfx, "other", X509KeyStorageFlags.DefaultKeySet));
+                Assert.ThrowsAny<CryptographicException>(() => new X509Certificate2(pfx));
                 return collection;
             }
         }
