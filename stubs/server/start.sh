@@ -5,6 +5,7 @@ set -euo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
 port="${1:-8443}"
 state="${XDG_DATA_HOME:-$HOME/.local/share}/ConnectorServer"
+mkdir -p "$state"
 dotnet build "$here/Server.csproj" -nologo -v q >&2
 dotnet "$here/bin/Debug/net10.0/ConnectorServer.dll" --Port "$port" --State "$state" >"$state.$port.log" 2>&1 &
 pid=$!
