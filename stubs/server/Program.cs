@@ -41,6 +41,7 @@ var app = builder.Build();
 var api = app.MapGroup("/ippbx/client/v1.0");
 
 User FindUser(string name) => data.Users.FirstOrDefault(u => string.Equals(u.Name, name, StringComparison.OrdinalIgnoreCase));
+User SignIn(Credentials credentials) => FindUser(credentials.UserName) is { } user && user.Password == credentials.Password ? user : null;
 User Bearer(HttpContext context)
 {
     var header = context.Request.Headers.Authorization.ToString();
@@ -49,6 +50,11 @@ User Bearer(HttpContext context)
 }
 string NewToken() => Convert.ToHexString(RandomNumberGenerator.GetBytes(24));
 IResult Unauthorized(string text) => Results.Text(text, statusCode: 401);
+IResult WithUser(HttpContext context, Func<User, IResult> answer)
+{
+    var user = Bearer(context);
+    return user == null ? Unauthorized("A valid access token is needed.") : answer(user);
+}
 
 api.MapGet("login/tenantinfo", (string organizationalAccount) => new TenantInfo
 {
@@ -59,8 +65,8 @@ api.MapGet("login/tenantinfo", (string organizationalAccount) => new TenantInfo
 
 api.MapPost("login/acquiretoken", (Credentials credentials) =>
 {
-    var user = FindUser(credentials.UserName);
-    if (user == null || user.Password != credentials.Password)
+    var user = SignIn(credentials);
+    if (user == null)
         return Unauthorized("The user name or the password is wrong.");
     if (user.TwoFactor)
         return Unauthorized("This user signs in with two factors.");
@@ -71,8 +77,8 @@ api.MapPost("login/acquiretoken", (Credentials credentials) =>
 
 api.MapPost("login/acquirefirstfactortoken", (Credentials credentials) =>
 {
-    var user = FindUser(credentials.UserName);
-    if (user == null || user.Password != credentials.Password)
+    var user = SignIn(credentials);
+    if (user == null)
         return Unauthorized("The user name or the password is wrong.");
     var token = NewToken();
     firstFactorTokens[token] = user;
@@ -91,29 +97,12 @@ api.MapPost("login/acquiretokenbytwofactors", (TwoFactorCredentials credentials)
     return Results.Ok(new AuthenticationResult { AccessToken = token });
 });
 
-api.MapGet("connector/clientcertificate", (HttpContext context, string pfxPassword) =>
-{
-    var user = Bearer(context);
-    return user == null
-        ? Unauthorized("A valid access token is needed.")
-        : Results.Bytes(ServerCertificate.CreateClientPfx(user.Name, pfxPassword ?? ""), "application/x-pkcs12");
-});
+api.MapGet("connector/clientcertificate", (HttpContext context, string pfxPassword) => WithUser(context, user =>
+    Results.Bytes(ServerCertificate.CreateClientPfx(user.Name, pfxPassword ?? ""), "application/x-pkcs12")));
 
-api.MapGet("user/me/roles", (HttpContext context) =>
-{
-    var user = Bearer(context);
-    if (user == null)
-        return Unauthorized("A valid access token is needed.");
-    return user.Roles == null
-        ? Results.Text($"{user.Name} has no roles entry.", statusCode: 404)
-        : Results.Ok(user.Roles);
-});
-
-IResult WithUser(HttpContext context, Func<User, IResult> answer)
-{
-    var user = Bearer(context);
-    return user == null ? Unauthorized("A valid access token is needed.") : answer(user);
-}
+api.MapGet("user/me/roles", (HttpContext context) => WithUser(context, user => user.Roles == null
+    ? Results.Text($"{user.Name} has no roles entry.", statusCode: 404)
+    : Results.Ok(user.Roles)));
 
 api.MapGet("instance/tracefolder", (HttpContext context, string searchPattern) => WithUser(context, _ =>
     Results.Ok(new DirectoryInfo(traceFolder).GetFiles(searchPattern ?? "*").OrderBy(f => f.Name).Select(f => new TraceFileInfo
