@@ -55,6 +55,47 @@ namespace IpPbx.RemoteAdminConnector.Tests
         }
 
         [Fact]
+        public void TraceDownloadFromTheMainFormEndsComplete()
+        {
+            var testContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            var folder = NewFolder();
+            var form = Priv.Keep(new MainForm(null));
+            Priv.Set(form, "accessToken", Token);
+            var shown = new List<Form>();
+            // Answers each dialog as the user would: picks the folder, confirms the checked files.
+            var user = new System.Windows.Forms.Timer { Interval = 50 };
+            user.Tick += (sender, args) =>
+            {
+                foreach (var dialog in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Visible && !shown.Contains(f)).ToList())
+                {
+                    shown.Add(dialog);
+                    if (dialog is FileDownloadSelectionForm)
+                    {
+                        Priv.Call(dialog, "btnOk_Click", dialog, EventArgs.Empty);
+                        continue;
+                    }
+                    // Mono's folder browser runs in a form of its own that knows its dialog.
+                    if (dialog.GetType().DeclaringType == typeof(CommonDialog))
+                    {
+                        ((FolderBrowserDialog)Priv.Get<CommonDialog>(dialog, "owner")).SelectedPath = folder;
+                    }
+                    dialog.DialogResult = DialogResult.OK;
+                }
+            };
+            user.Start();
+            var status = Priv.Get<Label>(form, "statusLabel");
+            Priv.Call(form, "linkDownloadTraces_LinkClicked", null, null);
+            Priv.PumpUntil(() => Priv.Get<CancellationTokenSource>(form, "downloadCancellationTokenSource") == null);
+            user.Stop();
+            SynchronizationContext.SetSynchronizationContext(testContext);
+
+            Assert.Equal(new[] { "DialogForm", "FileDownloadSelectionForm" }, shown.Select(f => f.GetType().Name));
+            Assert.Equal(Properties.Resources.DownloadComplete, status.Text);
+            Assert.Equal(Directory.GetFiles(ServerTraces).Length, Directory.GetFiles(folder).Length);
+        }
+
+        [Fact]
         public void CheckedTrunkRecordingsArriveWithTheirSize()
         {
             TrunkRecordingsViewResponse page;

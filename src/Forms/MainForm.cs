@@ -447,8 +447,16 @@ namespace IpPbx.RemoteAdminConnector.Forms
                     await DownloadAllFiles(filesForDownload, tracesFolder, token);
                     statusLabel.Text = Resources.DownloadComplete;
 
-                    // Opens the target folder in the shell once all files are written.
-                    Process.Start(tracesFolder);
+                    // Opens the target folder in the shell once all files are written; on Unix (Mono)
+                    // through xdg-open, as Mono's shell execute does not open folders there.
+                    if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    {
+                        Process.Start("xdg-open", "\"" + tracesFolder + "\"");
+                    }
+                    else
+                    {
+                        Process.Start(tracesFolder);
+                    }
                     
                 }
                 else
