@@ -38,11 +38,7 @@ namespace IpPbx.RemoteAdminConnector.Tests
 
             var label = Priv.Get<Label>(form, "labelTunnelState");
             var expected = shown == Status.Failed ? Resources.TunnelStatusFailed : Resources.TunnelStatusIdle;
-            for (var i = 0; i < 200 && label.Text != expected; i++)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(5);
-            }
+            Priv.PumpUntil(() => label.Text == expected);
             Priv.Get<Timer>(form, "timerReconnect").Stop();
             Assert.Equal(expected, label.Text);
         }
