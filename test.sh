@@ -14,5 +14,5 @@ packages="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //
 # One test thread: Mono's forms answer posts only on the thread that made the first control.
 run=(mono "$packages/xunit.runner.console/2.9.3/tools/net452/xunit.console.exe"
      tests/bin/Debug/net48/RemoteAdminConnector.Tests.dll
-     -parallel collections -maxthreads 1 -parallelalgorithm aggressive -xml tests/bin/results.xml)
+     -noshadow -parallel collections -maxthreads 1 -parallelalgorithm aggressive -xml tests/bin/results.xml)
 if [ -n "${DISPLAY:-}" ]; then "${run[@]}"; else xvfb-run -a "${run[@]}"; fi
