@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -25,7 +26,6 @@ namespace IpPbx.RemoteAdminConnector.Tests
         [InlineData(Status.Connected, Status.Idle)]
         public void IdleRightAfterConnectingShowsAsFailed(Status before, Status shown)
         {
-            // Kept, not disposed: its selection form would dispose the shared default font.
             var form = Priv.Keep(new MainForm(null));
             _ = form.Handle;
             Priv.Call(form, "OnTunnelStatusChanged", null, Event(before, Server));
@@ -41,6 +41,26 @@ namespace IpPbx.RemoteAdminConnector.Tests
             Priv.PumpUntil(() => label.Text == expected);
             Priv.Get<Timer>(form, "timerReconnect").Stop();
             Assert.Equal(expected, label.Text);
+        }
+
+        [Fact]
+        public void CancelledTenantSelectionLeavesTheStatusAlone()
+        {
+            var form = Priv.Keep(new MainForm(null));
+            Priv.Call(form, "MainForm_Load", form, EventArgs.Empty);
+            var user = new Timer { Interval = 50 };
+            user.Tick += (sender, args) =>
+            {
+                foreach (var dialog in Application.OpenForms.OfType<SelectionForm>().Where(f => f.Visible).ToList())
+                {
+                    dialog.DialogResult = DialogResult.Cancel;
+                }
+            };
+            user.Start();
+            ((Task)Priv.Call(form, "LoginAndOpenTunnel")).Wait();
+            user.Stop();
+
+            Assert.Equal(Resources.TunnelStatusSelectTenant, Priv.Get<Label>(form, "labelTunnelState").Text);
         }
 
         [Theory]

@@ -199,8 +199,9 @@ namespace IpPbx.RemoteAdminConnector.Forms
                     logger.TraceInfo($"Subject: {c.Subject}, HasPrivateKey: {c.HasPrivateKey}");
                 }
 
-                // This subscribes again on each call, so after several logins the handler runs
-                // once per subscription for each status change.
+                // Removed first, so that after several logins the handler still runs once for each
+                // status change.
+                ipPbxConnectorClient.TunnelStatusChanged -= OnTunnelStatusChanged;
                 ipPbxConnectorClient.TunnelStatusChanged += OnTunnelStatusChanged;
 
                 // One binding per connector port, all on the same endpoint; for example, endpoint
@@ -231,11 +232,11 @@ namespace IpPbx.RemoteAdminConnector.Forms
                 linkDownloadTraces.Enabled = false;
                 
                 DetailsErrorDlg.Show("", Resources.ErrorNoConnection, messageBuilder.ToString(), MessageBoxIcon.Asterisk, FormStartPosition.CenterScreen, this);
+                pictureBoxTunnelState.Image = Resources.Connection_Cancel;
+                labelTunnelState.Text = Resources.TunnelStatusFailed;
             }
             finally
             {
-                pictureBoxTunnelState.Image = Resources.Connection_Cancel;
-                labelTunnelState.Text = Resources.TunnelStatusFailed;
                 linkSelectAddress.Enabled = true;
                 EnableCloseButton(true);
                 cdsClientApi?.Dispose();
