@@ -82,7 +82,7 @@ namespace IpPbx.RemoteAdminConnector
 
                 // True for a first argument such as "-t", "/T" or "/tray": the first character is
                 // '-' or '/' and the second is 't' or 'T'.
-                bool hidden = ((args.Length > 0) && ("-/".Contains(args[0].Substring(0, 1))) && ("tT".Contains(args[0].Substring(1, 1))));
+                bool hidden = ((args.Length > 0) && (args[0].Length > 1) && ("-/".Contains(args[0].Substring(0, 1))) && ("tT".Contains(args[0].Substring(1, 1))));
                 // Both calls must come before the first window is created, including the message
                 // boxes below.
                 Application.EnableVisualStyles();
@@ -163,9 +163,6 @@ namespace IpPbx.RemoteAdminConnector
                         Properties.Settings.Default.Tenants = new StringCollection();
                     }
 
-                    // Set up a new adress collection
-                    Properties.Settings.Default.Tenants = new StringCollection();
-
                     // Move all the old addresses to the new location
                     foreach (string address in oldAdresses)
                     {
@@ -173,6 +170,8 @@ namespace IpPbx.RemoteAdminConnector
                         // address, e.g. "pbx01" becomes "|pbx01".
                         Properties.Settings.Default.Tenants.Add("|" + address);
                     }
+                    // Moved: the next version's upgrade finds none to add again.
+                    Properties.Settings.Default.Adresses = null;
                 }
                 // Cleared before Save so that the saved file records it. If Save throws, the file
                 // keeps the old value and the next start tries the upgrade again.

@@ -17,18 +17,20 @@ namespace IpPbx.RemoteAdminConnector.Tests
             var settings = Settings.Default;
             settings.NeedsUpgrade = true;
             settings.Adresses = new StringCollection { "pbx01", "pbx02:8443" };
-            settings.Tenants = null;
+            settings.Tenants = new StringCollection { "Mine|pbx.mine" };
             settings.Save();
 
             Priv.Call(typeof(Program), "UpgradeSettingsIfNeeded");
 
-            Assert.Equal(new[] { "|pbx01", "|pbx02:8443" }, settings.Tenants.Cast<string>());
+            // Tenants already stored stay beside the moved addresses.
+            Assert.Equal(new[] { "Mine|pbx.mine", "|pbx01", "|pbx02:8443" }, settings.Tenants.Cast<string>());
+            Assert.Empty(settings.Adresses?.Cast<string>() ?? new string[0]);
             Assert.False(settings.NeedsUpgrade);
 
             // Cleared and saved: the next start leaves the tenants alone.
             settings.Tenants.Add("x|y");
             Priv.Call(typeof(Program), "UpgradeSettingsIfNeeded");
-            Assert.Equal(3, settings.Tenants.Count);
+            Assert.Equal(4, settings.Tenants.Count);
         }
 
         private static SelectionForm LoadSelectionForm(params string[] tenants)
