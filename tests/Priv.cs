@@ -15,8 +15,8 @@ namespace IpPbx.RemoteAdminConnector.Tests
         private static readonly System.Collections.Generic.List<object> kept = new System.Collections.Generic.List<object>();
 
         /// <summary>
-        /// Keeps a form that the test does not dispose from being finalized: the main and
-        /// selection forms release fonts then, the shared default font among them.
+        /// Keeps a form that the test does not dispose from being finalized: Mono's finalizer
+        /// thread fails to release its window buffers, and the test run then stalls at its end.
         /// </summary>
         public static T Keep<T>(T form)
         {

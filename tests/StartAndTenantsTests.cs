@@ -57,11 +57,23 @@ namespace IpPbx.RemoteAdminConnector.Tests
             Priv.Call(form, "AddTenantEntry", "gamma.example", "Gamma");
             Assert.Equal(new[] { "Alpha|alpha.example:8443", "no pipe", "Beta|BETA.example", "a|b|c", "Gamma|gamma.example" },
                 Settings.Default.Tenants.Cast<string>());
+            Assert.Equal(new[] { "Alpha|alpha.example:8443", "Beta|BETA.example", "Gamma|gamma.example" }, Rows(form));
 
+            // The clicked row's own entry goes, not the one at its index among all entries.
             var grid = Priv.Get<DataGridView>(form, "dataGridView");
-            Priv.Call(form, "dataGridView_CellClick", grid, new DataGridViewCellEventArgs(grid.Columns["deleteColumn"].Index, 0));
-            Assert.Equal("|beta.example", Rows(form)[0]);
-            Assert.DoesNotContain("Alpha|alpha.example:8443", Settings.Default.Tenants.Cast<string>());
+            Priv.Call(form, "dataGridView_CellClick", grid, new DataGridViewCellEventArgs(grid.Columns["deleteColumn"].Index, 1));
+            Assert.Equal(new[] { "Alpha|alpha.example:8443", "Gamma|gamma.example" }, Rows(form));
+            Assert.Equal(new[] { "Alpha|alpha.example:8443", "no pipe", "a|b|c", "Gamma|gamma.example" },
+                Settings.Default.Tenants.Cast<string>());
+        }
+
+        [Fact]
+        public void ClosedSelectionFormLeavesTheDefaultFontUsable()
+        {
+            var form = new SelectionForm();
+            Priv.Call(form, "SelectionForm_Load", form, EventArgs.Empty);
+            form.Dispose();
+            Assert.True(TextRenderer.MeasureText("Tenant", Control.DefaultFont).Width > 0);
         }
 
         [Fact]

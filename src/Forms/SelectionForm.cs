@@ -86,12 +86,14 @@ namespace IpPbx.RemoteAdminConnector.Forms
         private void SelectionForm_Load(object sender, EventArgs e)
         {
             hasSearchCriteria = false;
+            tickCountDataGridShown = Environment.TickCount;
 
-            textBoxFontDefault = txtBoxSearch.Font;
+            // Copies, as DisposeForm releases them: a control's own font may be the shared default.
+            textBoxFontDefault = (Font)txtBoxSearch.Font.Clone();
             textBoxFontWatermark = new Font(textBoxFontDefault, FontStyle.Italic);
             txtBoxSearch.Text = Resources.TextSearchWatermark;
 
-            buttonFontDefault = buttonConnect.Font;
+            buttonFontDefault = (Font)buttonConnect.Font.Clone();
             buttonFontBold = new Font(buttonFontDefault, FontStyle.Bold);
 
             if (Settings.Default.Tenants != null)
@@ -163,8 +165,8 @@ namespace IpPbx.RemoteAdminConnector.Forms
         private void dataGridView_SelectionChanged(object sender, EventArgs e)
         {
             // Any selection change invalidates a token obtained for the previous tenant, forcing a
-            // fresh sign-in on Connect.
-            buttonConnect.Enabled = true;
+            // fresh sign-in on Connect. Connect needs a selected row.
+            buttonConnect.Enabled = dataGridView.SelectedRows.Count != 0;
             if (dataGridView.SelectedRows.Count != 0)
             {
                 // Mono selects a new first row before its values are set, so they may still be null.
@@ -185,9 +187,10 @@ namespace IpPbx.RemoteAdminConnector.Forms
 
             if (e.ColumnIndex == dataGridView.Columns["deleteColumn"]?.Index)
             {
-                // The settings entry is removed by the grid row index, so both lists must stay in
-                // the same order and contain only matching entries.
-                Settings.Default.Tenants.RemoveAt(e.RowIndex);
+                // The settings entry is removed by the row's own name and address, as entries that
+                // Load skipped have no row.
+                var row = dataGridView.Rows[e.RowIndex];
+                Settings.Default.Tenants.Remove($"{row.Cells[TenantNamePart].Value}|{row.Cells[TenantAddressPart].Value}");
                 try
                 {
                     Settings.Default.Save();
@@ -317,6 +320,12 @@ namespace IpPbx.RemoteAdminConnector.Forms
             {
                 Settings.Default.Tenants.Add($"{tenantName}|{address}");
             }
+            else
+            {
+                // The renamed entry's row is added again below, under its new name.
+                dataGridView.Rows.Remove(dataGridView.Rows.Cast<DataGridViewRow>().First(row =>
+                    string.Equals(row.Cells[TenantAddressPart].Value?.ToString(), address, StringComparison.InvariantCultureIgnoreCase)));
+            }
 
             try
             {
@@ -328,8 +337,7 @@ namespace IpPbx.RemoteAdminConnector.Forms
                 logger.TraceException(ex);
             }
 
-            // A grid row is always added, even when UpdateName changed an existing entry, so the
-            // same address can then appear twice in the grid.
+            // The row goes last, where ShowConnectionForm selects it.
             dataGridView.Rows.Add(tenantName, address);
         }
 
