@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading.Tasks;
@@ -72,13 +73,26 @@ namespace IpPbx.RemoteAdminConnector.Tests
                 Priv.Call(form, "usernameAuthenticationBtn_Click", form, EventArgs.Empty);
                 var user = Priv.Get<UsernameAuthenticationControl>(form, "usernameAuthenticationControl");
                 Priv.Get<TextBox>(user, "usernameTextBox").Text = "secure";
-                Priv.Get<TextBox>(user, "passwordTextBox").Text = "secure-pass";
-                Priv.Call(form, "buttonOk_Click", ok, EventArgs.Empty);
                 var pin = Priv.Get<PinControl>(form, "pinControl");
                 var panel = Priv.Get<Panel>(form, "ctrlAuthentication");
+
+                // Without a password the dialog stays on the user name step.
+                Priv.Call(form, "buttonOk_Click", ok, EventArgs.Empty);
+                Priv.PumpUntil(() => ok.Enabled);
+                Assert.True(panel.Controls.Contains(user));
+                Assert.False(panel.Controls.Contains(pin));
+
+                Priv.Get<TextBox>(user, "passwordTextBox").Text = "secure-pass";
+                Priv.Call(form, "buttonOk_Click", ok, EventArgs.Empty);
                 Priv.PumpUntil(() => panel.Controls.Contains(pin));
                 Assert.True(panel.Controls.Contains(pin));
                 Priv.PumpUntil(() => ok.Enabled);
+
+                // Token mode shows the token box alone; back in user name mode the PIN step returns.
+                Priv.Call(form, "tokenAuthenticationBtn_Click", form, EventArgs.Empty);
+                Assert.Equal(new Control[] { Priv.Get<TokenAuthenticationControl>(form, "tokenAuthenticationControl") }, panel.Controls.Cast<Control>());
+                Priv.Call(form, "usernameAuthenticationBtn_Click", form, EventArgs.Empty);
+                Assert.Equal(new Control[] { pin }, panel.Controls.Cast<Control>());
 
                 Priv.Get<TextBox>(pin, "pinTextBox").Text = "4711";
                 Priv.Call(form, "buttonOk_Click", ok, EventArgs.Empty);

@@ -141,6 +141,7 @@ namespace IpPbx.RemoteAdminConnector.Forms
                         btnTokenAuthentication.CheckState = CheckState.Checked;
                         btnUsernameAuthentication.CheckState = CheckState.Unchecked;
                         ctrlAuthentication.Controls.Remove(usernameAuthenticationControl);
+                        ctrlAuthentication.Controls.Remove(pinControl);
                         ctrlAuthentication.Controls.Add(tokenAuthenticationControl);
                         break;
 
@@ -305,6 +306,11 @@ namespace IpPbx.RemoteAdminConnector.Forms
                 // The credentials are kept in Username and Password, and the PIN step reads them
                 // from there rather than from the controls.
                 firstFactor = await FirstFactorAuthentication();
+                // Empty when the user name controls failed validation: the dialog stays on them.
+                if (string.IsNullOrEmpty(firstFactor))
+                {
+                    return string.Empty;
+                }
 
                 ctrlAuthentication.SuspendLayout();
                 ctrlAuthentication.Controls.Remove(usernameAuthenticationControl);
@@ -476,6 +482,11 @@ namespace IpPbx.RemoteAdminConnector.Forms
             {
                 if( components != null )
                     components.Dispose();
+                // The authentication controls not in the panel at this point are not disposed with it.
+                usernameAuthenticationControl.Dispose();
+                tokenAuthenticationControl.Dispose();
+                pinControl.Dispose();
+                cts.Dispose();
             }
             base.Dispose( disposing );
         }
@@ -563,6 +574,7 @@ namespace IpPbx.RemoteAdminConnector.Forms
             // btnTokenAuthentication
             // 
             this.btnTokenAuthentication.Appearance = System.Windows.Forms.Appearance.Button;
+            this.btnTokenAuthentication.AutoCheck = false;
             this.btnTokenAuthentication.AutoSize = true;
             this.btnTokenAuthentication.Checked = true;
             this.btnTokenAuthentication.CheckState = System.Windows.Forms.CheckState.Checked;
@@ -577,6 +589,7 @@ namespace IpPbx.RemoteAdminConnector.Forms
             // btnUsernameAuthentication
             // 
             this.btnUsernameAuthentication.Appearance = System.Windows.Forms.Appearance.Button;
+            this.btnUsernameAuthentication.AutoCheck = false;
             this.btnUsernameAuthentication.AutoSize = true;
             this.btnUsernameAuthentication.Location = new System.Drawing.Point(136, 88);
             this.btnUsernameAuthentication.Name = "btnUsernameAuthentication";
