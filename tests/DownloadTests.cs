@@ -148,6 +148,9 @@ namespace IpPbx.RemoteAdminConnector.Tests
             Assert.True(File.Exists(Path.Combine(folder, "inside.log")));
 
             Assert.Throws<IOException>(() => Download(new List<LocalFile> { new LocalFile { Name = "huge.log", Length = long.MaxValue } }, folder));
+            // A file already up to date needs no space.
+            var older = DateTime.UtcNow.AddDays(-1);
+            Download(new List<TraceFileMetadata> { new TraceFileMetadata(new TraceFileInfo { Name = "inside.log", Length = long.MaxValue, CreationTimeUtc = older, LastWriteTimeUtc = older }) }, folder);
 
             Assert.ThrowsAny<OperationCanceledException>(() => Download(new List<LocalFile> { new LocalFile { Name = "cancelled.log" } }, folder, new CancellationToken(true)));
             Assert.False(File.Exists(Path.Combine(folder, "cancelled.log")));
@@ -217,6 +220,16 @@ namespace IpPbx.RemoteAdminConnector.Tests
                 Run(form, "btnSearch_Click");
                 Assert.Equal(38, grid.Rows.Count);
                 Assert.All(grid.Rows.Cast<DataGridViewRow>(), r => Assert.Equal("PSTN-Munich", r.Cells[1].Value));
+
+                // Sorted by trunk name on the server; a click on the check box header then checks
+                // every row and sorts nothing.
+                DataGridViewCellMouseEventArgs HeaderClick(int column) => new DataGridViewCellMouseEventArgs(column, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                grid.Sort(grid.Columns[1], System.ComponentModel.ListSortDirection.Ascending);
+                Run(form, "dataGridTrunkRecordings_ColumnHeaderMouseClick", HeaderClick(1));
+                Priv.Call(grid, "OnColumnHeaderMouseClick", HeaderClick(0));
+                Priv.PumpUntil(() => Priv.Get<Button>(form, "btnSearch").Enabled);
+                Assert.All(grid.Rows.Cast<DataGridViewRow>(), r => Assert.True((bool)r.Cells[0].Value));
+                Priv.Call(form, "mnuDeselectAll_Click", form, EventArgs.Empty);
                 grid.Rows[2].Cells[0].Value = true;
                 Priv.Call(form, "btnOk_Click", form, EventArgs.Empty);
                 Assert.Equal(grid.Rows[2].Cells[3].Value, form.SelectedFiles.Single().Name);

@@ -54,7 +54,8 @@ namespace IpPbx.RemoteAdminConnector.Domain
 
             var datetimestr = (DateTime) dictionary["DateTime"];
 
-            return new DateTimeOffset(datetimestr, TimeSpan.Zero);
+            // DateTime is the UTC instant; OffsetMinutes gives the zone it is shown in.
+            return new DateTimeOffset(datetimestr, TimeSpan.Zero).ToOffset(TimeSpan.FromMinutes((int) dictionary["OffsetMinutes"]));
         }
 
         public override IDictionary<string, object> Serialize(object obj, JavaScriptSerializer serializer)

@@ -100,28 +100,26 @@ namespace IpPbx.RemoteAdminConnector.Domain
                 return false;
             }
 
-            // Lack of space aborts the whole run with IOException rather than skipping the file.
-            // Every file goes into the same folder, so later files would hit the same drive.
-            var fileLength = fileInfo.Length;
-            if (driveInfo.AvailableFreeSpace < fileLength)
-            {
-                logger.TraceError($"Insufficient disk space: {driveInfo.AvailableFreeSpace} < {fileLength}");
-                throw new IOException(Resources.ErrorInsufficientDiskSpace);
-            }
-
             // A missing local file is fetched without consulting the metadata, so
             // ShouldDownloadFile mostly sees existing files.
             if (!localFileInfo.Exists)
             {
                 logger.TraceInfo("ShouldDownloadNextFile", "Local file does not exists, downloading");
-                return true;
             }
-
-            var mustDownload = fileInfo.ShouldDownloadFile(localFileInfo);
-            if (!mustDownload)
+            else if (!fileInfo.ShouldDownloadFile(localFileInfo))
             {
                 completedFilesCount++;
                 return false;
+            }
+
+            // Checked only for a file that is fetched. Lack of space aborts the whole run with
+            // IOException rather than skipping the file. Every file goes into the same folder, so
+            // later files would hit the same drive.
+            var fileLength = fileInfo.Length;
+            if (driveInfo.AvailableFreeSpace < fileLength)
+            {
+                logger.TraceError($"Insufficient disk space: {driveInfo.AvailableFreeSpace} < {fileLength}");
+                throw new IOException(Resources.ErrorInsufficientDiskSpace);
             }
 
             return true;

@@ -28,24 +28,26 @@ namespace IpPbx.RemoteAdminConnector.Domain
 
         public bool SelectFilesForDownload(out List<CdrFileMetadata> selectedFiles)
         {
-            var cdrForm = new Forms.CdrForm();
-            var selected = cdrForm.ShowDialog() == System.Windows.Forms.DialogResult.OK;
-            selectedFiles = new List<CdrFileMetadata>();
-            // Asked for each existing file at download time, not while selecting; Yes overwrites.
-            bool MustOverwrite(string filename) =>
-                System.Windows.Forms.MessageBox.Show(
-                    string.Format(Properties.Resources.FileAlreadyExistsQuestionFormat, filename),
-                    Properties.Resources.FileAlreadyExists, System.Windows.Forms.MessageBoxButtons.YesNo,
-                    System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes;
-            if (selected)
+            using (var cdrForm = new Forms.CdrForm())
             {
-                // Parsed only after OK, so a cancelled dialog never parses.
-                var year = int.Parse(cdrForm.Year);
-                var month = int.Parse(cdrForm.Month);
-                selectedFiles.Add(new CdrFileMetadata(year,month,MustOverwrite));
-            }
+                var selected = cdrForm.ShowDialog() == System.Windows.Forms.DialogResult.OK;
+                selectedFiles = new List<CdrFileMetadata>();
+                // Asked for each existing file at download time, not while selecting; Yes overwrites.
+                bool MustOverwrite(string filename) =>
+                    System.Windows.Forms.MessageBox.Show(
+                        string.Format(Properties.Resources.FileAlreadyExistsQuestionFormat, filename),
+                        Properties.Resources.FileAlreadyExists, System.Windows.Forms.MessageBoxButtons.YesNo,
+                        System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes;
+                if (selected)
+                {
+                    // Parsed only after OK, so a cancelled dialog never parses.
+                    var year = int.Parse(cdrForm.Year);
+                    var month = int.Parse(cdrForm.Month);
+                    selectedFiles.Add(new CdrFileMetadata(year,month,MustOverwrite));
+                }
 
-            return selected;
+                return selected;
+            }
         }
     }
 
@@ -65,16 +67,21 @@ namespace IpPbx.RemoteAdminConnector.Domain
         {
             // The server is fixed to port 9100 on this machine, matching the download URI
             // templates.
-            fileInfos = await new CdsClientApi("localhost:9100").GetFileInfos(accessToken);
+            using (var cdsClientApi = new CdsClientApi("localhost:9100"))
+            {
+                fileInfos = await cdsClientApi.GetFileInfos(accessToken);
+            }
         }
         public bool SelectFilesForDownload(out List<TraceFileMetadata> selectedFiles)
         {
-            var fileDownloadForm = new IpPbx.RemoteAdminConnector.Forms.FileDownloadSelectionForm(fileInfos);
-            var selected = fileDownloadForm.ShowDialog() == System.Windows.Forms.DialogResult.OK;
-            selectedFiles = selected ?  
-                fileDownloadForm.SelectedFiles.Select(x => new TraceFileMetadata(x)).ToList() : 
-                new List<TraceFileMetadata>();
-            return selected;
+            using (var fileDownloadForm = new IpPbx.RemoteAdminConnector.Forms.FileDownloadSelectionForm(fileInfos))
+            {
+                var selected = fileDownloadForm.ShowDialog() == System.Windows.Forms.DialogResult.OK;
+                selectedFiles = selected ?  
+                    fileDownloadForm.SelectedFiles.Select(x => new TraceFileMetadata(x)).ToList() : 
+                    new List<TraceFileMetadata>();
+                return selected;
+            }
         }
         
     }
@@ -210,13 +217,15 @@ namespace IpPbx.RemoteAdminConnector.Domain
 
         public bool SelectFilesForDownload(out List<TrunkRecordingFileMetadata> selectedFiles)
         {
-            var trunkRecordingDownloadForm = new Forms.TrunkRecordingsForm(accessToken, trunkNames);
-            var selected = trunkRecordingDownloadForm.ShowDialog() == System.Windows.Forms.DialogResult.OK;
-            selectedFiles = selected
-                ? trunkRecordingDownloadForm.SelectedFiles.Select(x => new TrunkRecordingFileMetadata(x)).ToList()
-                : new List<TrunkRecordingFileMetadata>();
+            using (var trunkRecordingDownloadForm = new Forms.TrunkRecordingsForm(accessToken, trunkNames))
+            {
+                var selected = trunkRecordingDownloadForm.ShowDialog() == System.Windows.Forms.DialogResult.OK;
+                selectedFiles = selected
+                    ? trunkRecordingDownloadForm.SelectedFiles.Select(x => new TrunkRecordingFileMetadata(x)).ToList()
+                    : new List<TrunkRecordingFileMetadata>();
 
-            return selected;
+                return selected;
+            }
         }
     }
 }

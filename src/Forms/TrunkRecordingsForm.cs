@@ -374,7 +374,7 @@ namespace IpPbx.RemoteAdminConnector.Forms
         {
             int oldPage = currentPage;
             currentPage++;
-            currentPage = Math.Min(totalPages, currentPage);
+            currentPage = Math.Max(1, Math.Min(totalPages, currentPage));
             if (oldPage != currentPage)
             {
                 await Search(false);
@@ -410,8 +410,8 @@ namespace IpPbx.RemoteAdminConnector.Forms
                 currentPage = requestedPage;
                 // Clamps the typed page into 1..totalPages. For example, typing 9 with 3 pages
                 // loads page 3.
-                currentPage = Math.Max(1, currentPage);
                 currentPage = Math.Min(currentPage, totalPages);
+                currentPage = Math.Max(1, currentPage);
                 if (currentPage == oldPage)
                 {
                     return;
@@ -548,9 +548,9 @@ namespace IpPbx.RemoteAdminConnector.Forms
         {
             // The grid has already sorted the current page by the time this handler runs.
             // SortedColumn and SortOrder are read so the server returns the same order across all
-            // pages.
+            // pages. A click on another column, such as the select-all check box, sorted nothing.
             DataGridViewColumn sortedColumn = dataGridTrunkRecordings.SortedColumn;
-            if (sortedColumn == null)
+            if (sortedColumn == null || sortedColumn.Index != e.ColumnIndex)
             {
                 return;
             }
