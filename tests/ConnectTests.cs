@@ -46,21 +46,24 @@ namespace IpPbx.RemoteAdminConnector.Tests
         [Fact]
         public void CancelledTenantSelectionLeavesTheStatusAlone()
         {
-            var form = Priv.Keep(new MainForm(null));
-            Priv.Call(form, "MainForm_Load", form, EventArgs.Empty);
-            var user = new Timer { Interval = 50 };
-            user.Tick += (sender, args) =>
+            // Disposed here: its shown selection form must not be left to the finalizer thread.
+            using (var form = new MainForm(null))
             {
-                foreach (var dialog in Application.OpenForms.OfType<SelectionForm>().Where(f => f.Visible).ToList())
+                Priv.Call(form, "MainForm_Load", form, EventArgs.Empty);
+                var user = new Timer { Interval = 50 };
+                user.Tick += (sender, args) =>
                 {
-                    dialog.DialogResult = DialogResult.Cancel;
-                }
-            };
-            user.Start();
-            ((Task)Priv.Call(form, "LoginAndOpenTunnel")).Wait();
-            user.Stop();
+                    foreach (var dialog in Application.OpenForms.OfType<SelectionForm>().Where(f => f.Visible).ToList())
+                    {
+                        dialog.DialogResult = DialogResult.Cancel;
+                    }
+                };
+                user.Start();
+                ((Task)Priv.Call(form, "LoginAndOpenTunnel")).Wait();
+                user.Stop();
 
-            Assert.Equal(Resources.TunnelStatusSelectTenant, Priv.Get<Label>(form, "labelTunnelState").Text);
+                Assert.Equal(Resources.TunnelStatusSelectTenant, Priv.Get<Label>(form, "labelTunnelState").Text);
+            }
         }
 
         [Theory]
