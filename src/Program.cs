@@ -49,7 +49,7 @@ namespace IpPbx.RemoteAdminConnector
             {
                 logger.TraceInfo("Main", "Remote admin connector is starting");
                 // Make sure we have the right culture. Sometimes VS messes that up.
-                string svgIconFile = null;
+                string applicationIconFile = null;
                 // If the configured culture name is invalid or unavailable, the threads keep the
                 // operating system culture.
                 try
@@ -67,14 +67,14 @@ namespace IpPbx.RemoteAdminConnector
                 // Check if we also have an icon file we can use.
                 try
                 {
-                    string innname = Application.ExecutablePath;
+                    string path = Application.ExecutablePath;
                     // Drops the last four characters, assuming a ".exe" extension, e.g.
                     // C:\Tools\RAConn.exe gives C:\Tools\RAConn.ico. If the file is missing,
-                    // svgIconFile stays null.
-                    innname = String.Format("{0}.ico", innname.Substring(0, innname.Length - 4));
-                    if (File.Exists(innname))
+                    // applicationIconFile stays null.
+                    path = String.Format("{0}.ico", path.Substring(0, path.Length - 4));
+                    if (File.Exists(path))
                     {
-                        svgIconFile = innname;
+                        applicationIconFile = path;
                     }
                 }
                 catch (Exception)
@@ -92,7 +92,7 @@ namespace IpPbx.RemoteAdminConnector
                 UpgradeSettingsIfNeeded();
 
                 // Avoid multiple instances
-                using (var mutex = new System.Threading.Mutex(false, SINGLETON_MUTEXNAME))
+                using (var mutex = new Mutex(false, SINGLETON_MUTEXNAME))
                 {
                     // The "Global\" prefix makes the name machine-wide, so instances in other
                     // sessions count too. The 1 ms wait fails if another process already owns the
@@ -128,7 +128,7 @@ namespace IpPbx.RemoteAdminConnector
                     }
                     // Running the form inside the using block keeps the single-instance mutex
                     // owned until the main form closes.
-                    Application.Run(new Forms.MainForm(svgIconFile));
+                    Application.Run(new Forms.MainForm(applicationIconFile));
                 }
             }
             catch (Exception ex)
