@@ -296,8 +296,7 @@ namespace IpPbx.RemoteAdminConnector.Forms
                         // Roles are fetched before links are enabled so EnableLinks sees the
                         // current list; a failed lookup yields null, which EnableLinks treats as
                         // permission for every download.
-                        var roles = await GetOwnRoles();
-                        ownRoles = roles;
+                        ownRoles = await GetOwnRoles();
                         pictureBoxTunnelState.Image = Resources.Connection_Start;
                         labelTunnelState.Text = Resources.TunnelStatusStarted + " (" + tenantName + ")";
                         timerConnected.Start();
@@ -417,9 +416,9 @@ namespace IpPbx.RemoteAdminConnector.Forms
         {
             try
             {
-                var tracesFolder = GetDownloadLocation();
+                var downloadFolder = GetDownloadLocation();
 
-                if (string.IsNullOrEmpty(tracesFolder))
+                if (string.IsNullOrEmpty(downloadFolder))
                 {
                     return;
                 }
@@ -445,18 +444,18 @@ namespace IpPbx.RemoteAdminConnector.Forms
                 if (downloadFileSelector.SelectFilesForDownload(out var filesForDownload) && filesForDownload.Count > 0)
                 {
                     logger.TraceInfo(nameof(HandleDownloadStart), "Downloading selected files");
-                    await DownloadAllFiles(filesForDownload, tracesFolder, token);
+                    await DownloadAllFiles(filesForDownload, downloadFolder, token);
                     statusLabel.Text = Resources.DownloadComplete;
 
                     // Opens the target folder in the shell once all files are written; on Unix (Mono)
                     // through xdg-open, as Mono's shell execute does not open folders there.
                     if (Environment.OSVersion.Platform == PlatformID.Unix)
                     {
-                        Process.Start("xdg-open", "\"" + tracesFolder + "\"");
+                        Process.Start("xdg-open", "\"" + downloadFolder + "\"");
                     }
                     else
                     {
-                        Process.Start(tracesFolder);
+                        Process.Start(downloadFolder);
                     }
                     
                 }
