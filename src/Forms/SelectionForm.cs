@@ -108,7 +108,7 @@ namespace IpPbx.RemoteAdminConnector.Forms
                     // Entries are stored as "name|address"; any entry without exactly two parts is
                     // skipped, which also leaves it out of the grid.
                     string[] item = tenant.Split('|');
-                    if (item.Length == 2)
+                    if (item.Length == TenantPartsTotal)
                     {
                         string tenantName = item[TenantNamePart];
                         string tenantAddress = item[TenantAddressPart];
@@ -354,9 +354,9 @@ namespace IpPbx.RemoteAdminConnector.Forms
             for (int ii = 0; ii < Settings.Default.Tenants.Count; ii++)
             {
                 string[] item = Settings.Default.Tenants[ii].Split('|');
-                if (item.Length == 2)
+                if (item.Length == TenantPartsTotal)
                 {
-                    if (string.Equals(item[1], address, StringComparison.InvariantCultureIgnoreCase))
+                    if (string.Equals(item[TenantAddressPart], address, StringComparison.InvariantCultureIgnoreCase))
                     {
                         Settings.Default.Tenants[ii] = $"{name}|{address}";
                         return true;
@@ -416,8 +416,8 @@ namespace IpPbx.RemoteAdminConnector.Forms
                 {
                     row.Visible = true;
 
-                    dataGridView.InvalidateCell(0, row.Index);
-                    dataGridView.InvalidateCell(1, row.Index);
+                    dataGridView.InvalidateCell(TenantNamePart, row.Index);
+                    dataGridView.InvalidateCell(TenantAddressPart, row.Index);
                 }
             }
             else
@@ -426,13 +426,13 @@ namespace IpPbx.RemoteAdminConnector.Forms
                 {
                     // A row matches when the search text appears, ignoring case, in either the
                     // name or the address.
-                    if (row.Cells[0].Value.ToString().ToLowerInvariant().Contains(txtBoxSearch.Text.ToLowerInvariant()) ||
-                        row.Cells[1].Value.ToString().ToLowerInvariant().Contains(txtBoxSearch.Text.ToLowerInvariant()))
+                    if (row.Cells[TenantNamePart].Value.ToString().ToLowerInvariant().Contains(txtBoxSearch.Text.ToLowerInvariant()) ||
+                        row.Cells[TenantAddressPart].Value.ToString().ToLowerInvariant().Contains(txtBoxSearch.Text.ToLowerInvariant()))
                     {
                         row.Visible = true;
 
-                        dataGridView.InvalidateCell(0, row.Index);
-                        dataGridView.InvalidateCell(1, row.Index);
+                        dataGridView.InvalidateCell(TenantNamePart, row.Index);
+                        dataGridView.InvalidateCell(TenantAddressPart, row.Index);
                     }
                     else
                     {
