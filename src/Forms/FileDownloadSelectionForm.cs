@@ -37,10 +37,10 @@ namespace IpPbx.RemoteAdminConnector.Forms
                 // The node key is the text before the first dash, and the limit of two keeps later
                 // dashes in the rest. "n1-trace-2.log" gives "n1", while a name without a dash
                 // goes to "Misc".
-                var splittedStr = item.Name.Split(new char[] { '-' }, 2);
-                if (splittedStr.Length == 2)
+                var nameParts = item.Name.Split(new char[] { '-' }, 2);
+                if (nameParts.Length == 2)
                 {
-                    nodeKey = splittedStr[0];
+                    nodeKey = nameParts[0];
                 }
                 else
                 {
@@ -83,7 +83,7 @@ namespace IpPbx.RemoteAdminConnector.Forms
         }
         #endregion
 
-        #region Innter Methods
+        #region Inner Methods
 
         #region Event Handlers
         private void btnCancel_Click(object sender, EventArgs e)
@@ -106,9 +106,9 @@ namespace IpPbx.RemoteAdminConnector.Forms
             {
                 item.Checked = true;
 
-                foreach (var childItem in item.Nodes)
+                foreach (TreeNode childItem in item.Nodes)
                 {
-                    ((TreeNode)childItem).Checked = true;
+                    childItem.Checked = true;
                 }
             }
         }
@@ -119,9 +119,9 @@ namespace IpPbx.RemoteAdminConnector.Forms
             {
                 item.Checked = false;
 
-                foreach (var childItem in item.Nodes)
+                foreach (TreeNode childItem in item.Nodes)
                 {
-                    ((TreeNode)childItem).Checked = false;
+                    childItem.Checked = false;
                 }
             }
         }
@@ -133,11 +133,10 @@ namespace IpPbx.RemoteAdminConnector.Forms
         /// </summary>
         private void btnOk_Click(object sender, EventArgs e)
         {
-            foreach (var node in fileTreeView.Nodes)
+            foreach (TreeNode node in fileTreeView.Nodes)
             {
-                foreach (var childItem in ((TreeNode)node).Nodes)
+                foreach (FileInfoTreeNode fileNode in node.Nodes)
                 {
-                    var fileNode = (FileInfoTreeNode) (TreeNode)childItem;
                     if (fileNode.Checked)
                     {
                         selectedFiles.Add(fileNode.FileInfo);
@@ -157,9 +156,9 @@ namespace IpPbx.RemoteAdminConnector.Forms
         {
             if (!(e.Node is FileInfoTreeNode))
             {
-                foreach (var childItem in e.Node.Nodes)
+                foreach (TreeNode childItem in e.Node.Nodes)
                 {
-                    ((TreeNode)childItem).Checked = e.Node.Checked;
+                    childItem.Checked = e.Node.Checked;
                 }
             }
         }
