@@ -67,7 +67,7 @@ namespace IpPbx.RemoteAdminConnector.Forms
             cb.HeaderCell = selectAllHeader;
             cb.Width = 20;
             cb.MinimumWidth = 20;
-            dataGridTrunkRecordings.Columns.Insert(0, cb);
+            dataGridTrunkRecordings.Columns.Insert(ColumnCheckbox, cb);
         }
 
         private void SelectAllHeader_OnCheckBoxClicked(bool state)
@@ -110,8 +110,7 @@ namespace IpPbx.RemoteAdminConnector.Forms
             dataGridTrunkRecordings.SuspendLayout();
             foreach (DataGridViewRow r in dataGridTrunkRecordings.Rows)
             {
-                DataGridViewCheckBoxCell cell = (DataGridViewCheckBoxCell) r.Cells[0];
-                cell.Value = isSelected;
+                r.Cells[ColumnCheckbox].Value = isSelected;
             }
             // RefreshEdit makes a check box cell that is currently being edited show the new
             // value.
@@ -130,7 +129,7 @@ namespace IpPbx.RemoteAdminConnector.Forms
             cmbBoxPageSize.SelectedIndex = 0;
             // The items are "50", "100" and "150", so the parse always succeeds.
             pageSize = int.Parse(cmbBoxPageSize.SelectedItem.ToString());
-            dataGridTrunkRecordings.Columns[0].SortMode = DataGridViewColumnSortMode.NotSortable;
+            dataGridTrunkRecordings.Columns[ColumnCheckbox].SortMode = DataGridViewColumnSortMode.NotSortable;
         }
 
         private async Task Search(bool isNewSearch)
@@ -330,7 +329,7 @@ namespace IpPbx.RemoteAdminConnector.Forms
             {
                 // Every row starts with false in the check box cell, so the cast always sees a
                 // bool. Only rows on the current page can be returned.
-                if ((bool)dataGridTrunkRecordings.Rows[i].Cells[0].Value)
+                if ((bool)dataGridTrunkRecordings.Rows[i].Cells[ColumnCheckbox].Value)
                 {
                     SelectedFiles.Add(loadedTrunkEntries[i]);
                 }
@@ -467,7 +466,7 @@ namespace IpPbx.RemoteAdminConnector.Forms
         {
             foreach (DataGridViewRow row in dataGridTrunkRecordings.SelectedRows)
             {
-                row.Cells[0].Value = true;
+                row.Cells[ColumnCheckbox].Value = true;
             }
         }
 
@@ -475,7 +474,7 @@ namespace IpPbx.RemoteAdminConnector.Forms
         {
             foreach (DataGridViewRow row in dataGridTrunkRecordings.SelectedRows)
             {
-                row.Cells[0].Value = false;
+                row.Cells[ColumnCheckbox].Value = false;
             }
         }
 
@@ -492,7 +491,7 @@ namespace IpPbx.RemoteAdminConnector.Forms
         /// Joins both parts as "address/canonical", returns whichever one is non-empty when only
         /// one is, and returns an empty string when both are empty.
         /// </summary>
-        private string FormatTrunkRecordingAddress(string address, string cannonicalAddress)
+        private string FormatTrunkRecordingAddress(string address, string canonicalAddress)
         {
             StringBuilder sb = new StringBuilder();
             bool hasAddress = false;
@@ -501,13 +500,13 @@ namespace IpPbx.RemoteAdminConnector.Forms
                 hasAddress = true;
                 sb.Append(address);
             }
-            if (hasAddress && !string.IsNullOrEmpty(cannonicalAddress))
+            if (hasAddress && !string.IsNullOrEmpty(canonicalAddress))
             {
                 sb.Append("/");
             }
-            if (!string.IsNullOrEmpty(cannonicalAddress))
+            if (!string.IsNullOrEmpty(canonicalAddress))
             {
-                sb.Append(cannonicalAddress);
+                sb.Append(canonicalAddress);
             }
             return sb.ToString();
         }
