@@ -52,10 +52,10 @@ namespace IpPbx.RemoteAdminConnector.Domain
                 return null;
             }
 
-            var datetimestr = (DateTime) dictionary["DateTime"];
+            var dateTime = (DateTime) dictionary["DateTime"];
 
             // DateTime is the UTC instant; OffsetMinutes gives the zone it is shown in.
-            return new DateTimeOffset(datetimestr, TimeSpan.Zero).ToOffset(TimeSpan.FromMinutes((int) dictionary["OffsetMinutes"]));
+            return new DateTimeOffset(dateTime, TimeSpan.Zero).ToOffset(TimeSpan.FromMinutes((int) dictionary["OffsetMinutes"]));
         }
 
         public override IDictionary<string, object> Serialize(object obj, JavaScriptSerializer serializer)

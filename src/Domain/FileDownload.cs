@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -17,7 +18,7 @@ namespace IpPbx.RemoteAdminConnector.Domain
     public class FileDownload<T> where T : ICdsFileMetadata
     {
         private int completedFilesCount = 0;
-        private static readonly STraceInfo logger = new STraceInfo(new global::System.Diagnostics.TraceSwitch("RAConn", "RAConn", "2"), typeof(FileDownload<T>), true);
+        private static readonly STraceInfo logger = new STraceInfo(new TraceSwitch("RAConn", "RAConn", "2"), typeof(FileDownload<T>), true);
         private readonly List<T> fileInfos;
         private readonly string downloadTargetFolder;
         private readonly string token;

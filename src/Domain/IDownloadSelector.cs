@@ -1,6 +1,10 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using IpPbx.Configuration.Model.Info;
 using SWConfigDataSharedLib.Tracing;
 
@@ -30,14 +34,14 @@ namespace IpPbx.RemoteAdminConnector.Domain
         {
             using (var cdrForm = new Forms.CdrForm())
             {
-                var selected = cdrForm.ShowDialog() == System.Windows.Forms.DialogResult.OK;
+                var selected = cdrForm.ShowDialog() == DialogResult.OK;
                 selectedFiles = new List<CdrFileMetadata>();
                 // Asked for each existing file at download time, not while selecting; Yes overwrites.
                 bool MustOverwrite(string filename) =>
-                    System.Windows.Forms.MessageBox.Show(
+                    MessageBox.Show(
                         string.Format(Properties.Resources.FileAlreadyExistsQuestionFormat, filename),
-                        Properties.Resources.FileAlreadyExists, System.Windows.Forms.MessageBoxButtons.YesNo,
-                        System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes;
+                        Properties.Resources.FileAlreadyExists, MessageBoxButtons.YesNo,
+                        MessageBoxIcon.Question) == DialogResult.Yes;
                 if (selected)
                 {
                     // Parsed only after OK, so a cancelled dialog never parses.
@@ -74,9 +78,9 @@ namespace IpPbx.RemoteAdminConnector.Domain
         }
         public bool SelectFilesForDownload(out List<TraceFileMetadata> selectedFiles)
         {
-            using (var fileDownloadForm = new IpPbx.RemoteAdminConnector.Forms.FileDownloadSelectionForm(fileInfos))
+            using (var fileDownloadForm = new Forms.FileDownloadSelectionForm(fileInfos))
             {
-                var selected = fileDownloadForm.ShowDialog() == System.Windows.Forms.DialogResult.OK;
+                var selected = fileDownloadForm.ShowDialog() == DialogResult.OK;
                 selectedFiles = selected ?  
                     fileDownloadForm.SelectedFiles.Select(x => new TraceFileMetadata(x)).ToList() : 
                     new List<TraceFileMetadata>();
@@ -95,9 +99,9 @@ namespace IpPbx.RemoteAdminConnector.Domain
         private const string DownloadUriTemplate = "https://localhost:9100/ippbx/client/v1.0/instance/calldetailrecords/{0}/{1}?responsetype=csv";
         private readonly int year;
         private readonly int month;
-        private readonly global::System.Predicate<string> mustOverwritePredicate;
+        private readonly Predicate<string> mustOverwritePredicate;
 
-        public CdrFileMetadata(int year, int month, global::System.Predicate<string> mustOverwritePredicate)
+        public CdrFileMetadata(int year, int month, Predicate<string> mustOverwritePredicate)
         {
             this.year = year;
             this.month = month;
@@ -108,7 +112,7 @@ namespace IpPbx.RemoteAdminConnector.Domain
         /// FileDownload already fetches missing files itself, so in practice this only asks whether
         /// to overwrite.
         /// </summary>
-        public bool ShouldDownloadFile(global::System.IO.FileInfo localFile)
+        public bool ShouldDownloadFile(FileInfo localFile)
         {
             if (!localFile.Exists)
             {
@@ -130,7 +134,7 @@ namespace IpPbx.RemoteAdminConnector.Domain
     {
         private readonly Web.Model.TraceFileInfo traceFileInfo;
         private const string DownloadUriTemplate = "https://localhost:9100/ippbx/client/v1.0/instance/tracefile/{0}";
-        private static readonly STraceInfo logger = new STraceInfo(new global::System.Diagnostics.TraceSwitch("RAConn", "RAConn", "2"), typeof(TraceFileMetadata), true);
+        private static readonly STraceInfo logger = new STraceInfo(new TraceSwitch("RAConn", "RAConn", "2"), typeof(TraceFileMetadata), true);
         
         public TraceFileMetadata(Web.Model.TraceFileInfo traceFileInfo)
         {
@@ -141,7 +145,7 @@ namespace IpPbx.RemoteAdminConnector.Domain
         /// Downloads when either remote timestamp is equal to or later than the local one. Equal
         /// times download again, and only a local copy newer in both times is kept.
         /// </summary>
-        public bool ShouldDownloadFile(global::System.IO.FileInfo localFile)
+        public bool ShouldDownloadFile(FileInfo localFile)
         {
             if ( traceFileInfo.CreationTimeUtc >= localFile.CreationTimeUtc ||
                     traceFileInfo.LastWriteTimeUtc >= localFile.LastWriteTimeUtc )
@@ -163,7 +167,7 @@ namespace IpPbx.RemoteAdminConnector.Domain
     public class TrunkRecordingFileMetadata : ICdsFileMetadata
     {
         private readonly TrunkRecordingViewEntry trunkRecordingInfo;
-        private const string UriDownloadTemplate = "https://localhost:9100/ippbx/client/v1.0/files/{0}";
+        private const string DownloadUriTemplate = "https://localhost:9100/ippbx/client/v1.0/files/{0}";
 
 
         public TrunkRecordingFileMetadata(TrunkRecordingViewEntry trunkRecordingInfo)
@@ -176,20 +180,18 @@ namespace IpPbx.RemoteAdminConnector.Domain
         /// </summary>
         public long Length => trunkRecordingInfo.OriginalFileSize.GetValueOrDefault();
 
-        public bool ShouldDownloadFile(global::System.IO.FileInfo localFile)
+        public bool ShouldDownloadFile(FileInfo localFile)
         {
             // Any size difference, larger or smaller, fetches the file again. A null server size
             // never equals a local length, so such files always download.
             if (localFile.Exists)
             {
-                long? fileSize = trunkRecordingInfo.OriginalFileSize;
-                long actualLocalFileSize = localFile.Length;
-                return fileSize != actualLocalFileSize;
+                return trunkRecordingInfo.OriginalFileSize != localFile.Length;
             }
 
             return true;
         }
-        public string DownloadUri => string.Format(UriDownloadTemplate,trunkRecordingInfo.FileId);
+        public string DownloadUri => string.Format(DownloadUriTemplate,trunkRecordingInfo.FileId);
 
         public string Name => trunkRecordingInfo.Name;
     }
@@ -219,7 +221,7 @@ namespace IpPbx.RemoteAdminConnector.Domain
         {
             using (var trunkRecordingDownloadForm = new Forms.TrunkRecordingsForm(accessToken, trunkNames))
             {
-                var selected = trunkRecordingDownloadForm.ShowDialog() == System.Windows.Forms.DialogResult.OK;
+                var selected = trunkRecordingDownloadForm.ShowDialog() == DialogResult.OK;
                 selectedFiles = selected
                     ? trunkRecordingDownloadForm.SelectedFiles.Select(x => new TrunkRecordingFileMetadata(x)).ToList()
                     : new List<TrunkRecordingFileMetadata>();
