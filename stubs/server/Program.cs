@@ -50,6 +50,12 @@ User Bearer(HttpContext context)
 }
 string NewToken() => Convert.ToHexString(RandomNumberGenerator.GetBytes(24));
 IResult Unauthorized(string text) => Results.Text(text, statusCode: 401);
+IResult IssueAccessToken(User user)
+{
+    var token = NewToken();
+    accessTokens[token] = user;
+    return Results.Ok(new AuthenticationResult { AccessToken = token });
+}
 IResult WithUser(HttpContext context, Func<User, IResult> answer)
 {
     var user = Bearer(context);
@@ -70,9 +76,7 @@ api.MapPost("login/acquiretoken", (Credentials credentials) =>
         return Unauthorized("The user name or the password is wrong.");
     if (user.TwoFactor)
         return Unauthorized("This user signs in with two factors.");
-    var token = NewToken();
-    accessTokens[token] = user;
-    return Results.Ok(new AuthenticationResult { AccessToken = token });
+    return IssueAccessToken(user);
 });
 
 api.MapPost("login/acquirefirstfactortoken", (Credentials credentials) =>
@@ -92,9 +96,7 @@ api.MapPost("login/acquiretokenbytwofactors", (TwoFactorCredentials credentials)
     if (user.Pin == null || user.Pin != credentials.SecondFactor)
         return Unauthorized("The PIN is wrong.");
     firstFactorTokens.TryRemove(credentials.FirstFactorAccessToken, out _);
-    var token = NewToken();
-    accessTokens[token] = user;
-    return Results.Ok(new AuthenticationResult { AccessToken = token });
+    return IssueAccessToken(user);
 });
 
 api.MapGet("connector/clientcertificate", (HttpContext context, string pfxPassword) => WithUser(context, user =>
